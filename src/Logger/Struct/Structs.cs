@@ -22,6 +22,15 @@ namespace Norremex.Logger.Struct
 
         protected string[] FieldOrder;
 
+        /// <summary>
+        /// The layout Parse, Test and GetBytes work through: the FieldOrder in use.
+        /// </summary>
+        protected string[] h
+        {
+            get { return FieldOrder; }
+            set { FieldOrder = value; }
+        }
+
         #endregion
 
         #endregion
@@ -205,7 +214,7 @@ namespace Norremex.Logger.Struct
                 else if (fieldType.Equals(typeof(short)))
                     Bytes.AddRange(BitConverter.GetBytes((short)field.GetValue(obj)));
                 else if (fieldType.Equals(typeof(byte)) || fieldType.Equals(typeof(sbyte)))
-                    Bytes.Add((byte)field.GetValue(obj));
+                    Bytes.Add(unchecked((byte)Convert.ToInt32(field.GetValue(obj))));
                 else if (fieldType.Equals(typeof(byte[])) || fieldType.Equals(typeof(char[])))
                     Bytes.AddRange((byte[])field.GetValue(obj));
                 else if (fieldType.Equals(typeof(ushort[])))

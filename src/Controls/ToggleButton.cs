@@ -1,0 +1,9 @@
+namespace Norremex.Controls
+{
+    /// <summary>
+    /// The program's toggle button.
+    /// </summary>
+    public class ToggleButton : System.Windows.Controls.Primitives.ToggleButton
+    {
+    }
+}
