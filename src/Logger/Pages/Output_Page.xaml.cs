@@ -470,8 +470,8 @@ namespace Norremex.Logger.Pages
                 else
                     tmpLog = LogFlightData.LogTitleForUser;
 
-                // The CSV choices (1 and 3) turn the space-separated title into comma-separated
-                // columns.
+                // The CSV choices (1 and 3) turn the space-separated title and rows into
+                // comma-separated columns.
                 if (dlg.FilterIndex == 1 || dlg.FilterIndex == 3)
                     tmpLog = tmpLog.Replace(' ', ',');
 
@@ -485,7 +485,7 @@ namespace Norremex.Logger.Pages
                     else
                         tmpLog = ((LogFlightData)(drArray[i]["Data"])).LogDataForUser();
 
-                    if (dlg.FilterIndex == 1)
+                    if (dlg.FilterIndex == 1 || dlg.FilterIndex == 3)
                         tmpLog = tmpLog.Replace(' ', ',');
 
                     sw.WriteLine(tmpLog);
