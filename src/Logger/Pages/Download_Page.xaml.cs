@@ -30,6 +30,7 @@ namespace Norremex.Logger.Pages
             this.InitializeComponent();
 
             lbLogInfo.SizeChanged += new SizeChangedEventHandler(lstPacketInfo_SizeChanged);
+            lbLogInfo.Items.CurrentChanged += Items_CurrentChanged;
 
             Global.setBinding(txtSerialDevice, TextBlock.TextProperty, Global.Informations, "SelectedSerialDevice.Describe", BindingMode.OneWay);
             Global.setBinding(lstAutoConnect, Selector.SelectedValueProperty, Global.Informations, "AutoConnect", BindingMode.TwoWay, new EqualConverter(true, 1d, 0d));
