@@ -5,6 +5,7 @@ using System.IO.Ports;
 using System.Management;
 using System.Text.RegularExpressions;
 using Norremex.General;
+using Norremex.Logger.Struct;
 
 namespace Norremex.Communication
 {
@@ -117,7 +118,7 @@ namespace Norremex.Communication
                     packet[3] = (byte)command;
                     BitConverter.GetBytes((ushort)count).CopyTo(packet, 4);
                     Array.Copy(data, offset, packet, 6, count);
-                    packet[count + 6] = (byte)(Xor(packet, count + 6) ^ Global.Informations.Checksum);
+                    packet[count + 6] = (byte)(LogInfo.calChecksum(packet, 0, count + 6) ^ Global.Informations.Checksum);
                     port.Write(packet, 0, packet.Length);
                     Log.ToConsole(LogMsgType.Outgoing, command + ", " + count + " bytes");
 
@@ -157,7 +158,7 @@ namespace Norremex.Communication
             byte[] rest = new byte[length + 1];
             Read(rest, 0, rest.Length);
 
-            if ((Xor(head, head.Length) ^ Xor(rest, rest.Length)) != Global.Informations.Checksum)
+            if ((LogInfo.calChecksum(head, 0, head.Length) ^ LogInfo.calChecksum(rest, 0, rest.Length)) != Global.Informations.Checksum)
                 throw new CommunicateException("Checksum error.");
             if (head[3] != (byte)command)
                 throw new CommunicateException("Reply to command " + head[3] + ", not " + command + ".");
@@ -178,16 +179,6 @@ namespace Norremex.Communication
                 offset += n;
                 count -= n;
             }
-        }
-
-        private static byte Xor(byte[] data, int count)
-        {
-            byte x = 0;
-            for (int i = 0; i < count; i++)
-            {
-                x ^= data[i];
-            }
-            return x;
         }
         #endregion
 

@@ -133,10 +133,7 @@ namespace Norremex.Logger.Struct
 
                 byte[] raw = new byte[length + 6];
                 Array.Copy(data, index, raw, 0, raw.Length);
-                byte checkSum = 0;
-                foreach (byte b in raw)
-                    checkSum ^= b;
-                if (checkSum != CheckSum)
+                if (LogInfo.calChecksum(raw, 0, raw.Length) != CheckSum)
                     return ErrorCode.FileDiscont;
 
                 byte type = raw[1];

@@ -246,7 +246,7 @@ namespace Norremex.Logger.Struct
         #endregion
 
 
-        private static byte calChecksum(System.Collections.Generic.IList<byte> data, int startIndex, int count)
+        internal static byte calChecksum(System.Collections.Generic.IList<byte> data, int startIndex, int count)
         {
             byte checkSum = 0;
             for (int i = startIndex; i < startIndex + count; i++)
