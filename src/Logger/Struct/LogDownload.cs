@@ -29,8 +29,6 @@ namespace Norremex.Logger.Struct
             LogDecodeErr
         }
 
-        private static readonly byte Header = 0x4C;
-        private static readonly byte CheckSum = 0x21;
         /// <summary>
         /// Bytes asked for in one GetLogData request.
         /// </summary>
@@ -125,7 +123,7 @@ namespace Norremex.Logger.Struct
             int index = 0;
             while (index < data.Length)
             {
-                if (data[index] != Header || data.Length - 6 < index)
+                if (data[index] != LogInfo.Header || data.Length - 6 < index)
                     return ErrorCode.FileDiscont;
                 int length = BitConverter.ToUInt16(data, index + 3);
                 if (data.Length - 6 - length < index)
@@ -133,7 +131,7 @@ namespace Norremex.Logger.Struct
 
                 byte[] raw = new byte[length + 6];
                 Array.Copy(data, index, raw, 0, raw.Length);
-                if (LogInfo.calChecksum(raw, 0, raw.Length) != CheckSum)
+                if (LogInfo.calChecksum(raw, 0, raw.Length) != LogInfo.CheckSum)
                     return ErrorCode.FileDiscont;
 
                 byte type = raw[1];

@@ -18,8 +18,8 @@ namespace Norremex.Logger.Struct
 
         private List<LogInfoPowerOn> lstLogInfoPowerOn;
 
-        private static readonly byte Header = 0x4C;
-        private static readonly byte CheckSum = 0x21;
+        internal static readonly byte Header = 0x4C;
+        internal static readonly byte CheckSum = 0x21;
 
         private uint blockIdx;
         private uint logAddrStart;
