@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO.Ports;
 using System.Linq;
 using System.Threading.Tasks;
@@ -63,6 +64,7 @@ namespace Norremex.Logger.Tests
                 Assert.Equal(BootState.NULL, Global.commProcess.AskBootState());
                 Assert.False(Global.commProcess.AskVersion());
                 Assert.Null(Global.commProcess.AskLogInfo());
+                Assert.False(Global.commProcess.Update(Command.Binding, new byte[0]));
             }
             using (new StandIn(143, Sessions(100, 0), new byte[100]))
             {
@@ -95,6 +97,43 @@ namespace Norremex.Logger.Tests
                 Assert.Null(standIn.Comm.CMD(Command.RequestBootState));
                 answer.Wait();
             }
+        }
+
+        [Fact]
+        public void StatusRepliesOfAnotherLengthAreFailures()
+        {
+            using (StandIn standIn = new StandIn())
+            using (SerialPort device = new SerialPort(standIn.DeviceEnd))
+            {
+                device.Open();
+                Task answer = Task.Run(() =>
+                {
+                    foreach (int length in new[] { 0, 0, 1 })
+                        Answer(device, new byte[length]);
+                });
+                Assert.False(Global.commProcess.Update(Command.Binding, new byte[0]));
+                Assert.False(Global.commProcess.SetBinarySize(1024));
+                Assert.Equal(-1, Global.commProcess.AskPacketSize());
+                answer.Wait();
+            }
+        }
+
+        /// <summary>
+        /// Reads one request on the device end and answers it with the given payload.
+        /// </summary>
+        private static void Answer(SerialPort device, byte[] payload)
+        {
+            byte[] head = new byte[6];
+            for (int n = 0; n < 6; )
+                n += device.Read(head, n, 6 - n);
+            byte[] rest = new byte[BitConverter.ToUInt16(head, 4) + 1];
+            for (int n = 0; n < rest.Length; )
+                n += device.Read(rest, n, rest.Length - n);
+            List<byte> reply = new List<byte> { (byte)'?', Communicator.DeviceID, 1, head[3] };
+            reply.AddRange(BitConverter.GetBytes((ushort)payload.Length));
+            reply.AddRange(payload);
+            reply.Add((byte)(reply.Aggregate((x, b) => (byte)(x ^ b)) ^ 'G'));
+            device.Write(reply.ToArray(), 0, reply.Count);
         }
     }
 }

@@ -113,7 +113,8 @@ namespace Norremex.Communication
             }
             if (data.Length != 1)
             {
-                Log.ToConsole(LogMsgType.Error, "Return Data Length Failed : " + data.Length + " ; at Norremex.Logger.CommunicationProcess.AskPacketSize");
+                Log.ToConsole(LogMsgType.Error, "Return Data Length Failed : " + data.Length + " ; at Norremex.Logger.CommunicationProcess.SetBinarySize");
+                return false;
             }
 
             if (data[0] == 1)
@@ -128,8 +129,8 @@ namespace Norremex.Communication
         }
 
         /// <summary>
-        /// Returns -1 when there is no reply. Otherwise the first two reply bytes are read as a
-        /// signed 16-bit size.
+        /// Returns -1 when there is no reply or it is not two bytes long. Otherwise the two reply
+        /// bytes are read as a signed 16-bit size.
         /// </summary>
         public Int16 AskPacketSize()
         {
@@ -141,6 +142,7 @@ namespace Norremex.Communication
             if (data.Length != 2)
             {
                 Log.ToConsole(LogMsgType.Error, "Return Data Length Failed : " + data.Length + " ; at Norremex.Logger.CommunicationProcess.AskPacketSize");
+                return -1;
             }
 
             return BitConverter.ToInt16(data, 0);
@@ -256,15 +258,20 @@ namespace Norremex.Communication
         }
 
         /// <summary>
-        /// Generic command with a one-byte status reply. Any status other than 1 is logged as an
-        /// error code and returns false.
+        /// Generic command with a one-byte status reply. No reply, a reply of another length, or
+        /// a status other than 1 (logged as an error code) returns false.
         /// </summary>
         public bool Update(Command command, byte[] tData)
         {
             byte[] data = comm.CMD(command, tData);
+            if (data == null)
+            {
+                return false;
+            }
             if (data.Length != 1)
             {
                 Log.ToConsole(LogMsgType.Error, "Return Data Length Failed : " + data.Length + " ; at Norremex.CommunicationProcess.Update , Command : " + command);
+                return false;
             }
             if (data[0] == 1)
             {
