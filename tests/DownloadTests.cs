@@ -35,10 +35,11 @@ namespace Norremex.Logger.Tests
 
         private static byte[] CamTrigg(int latitude)
         {
-            byte[] payload = new byte[30];
+            byte[] payload = new byte[32];
             BitConverter.GetBytes(latitude).CopyTo(payload, 0);
             BitConverter.GetBytes((short)2000).CopyTo(payload, 20);
             BitConverter.GetBytes(3600000u).CopyTo(payload, 22);
+            BitConverter.GetBytes((ushort)1520).CopyTo(payload, 30);
             return Record((byte)LogType.CamTrigg, 2, payload);
         }
 
@@ -120,6 +121,7 @@ namespace Norremex.Logger.Tests
                 Assert.Equal(-5.0, ((LogFlightData)flight[1]["Data"]).Psi, 6);
                 LogCamTrigg camTrigg = (LogCamTrigg)download.LogTable.Select("LogType = " + (byte)LogType.CamTrigg)[0]["Data"];
                 Assert.Equal(25.1234567, camTrigg.Latitude, 7);
+                Assert.Equal(15.2, camTrigg.LaserHeight, 6);
                 Assert.Equal(new DateTime(2018, 5, 6, 1, 0, 0, DateTimeKind.Utc), camTrigg.GPSTime.ToUniversalTime());
                 byte[][] gps = download.LogTable.Select("LogType = 35").Select(r => (byte[])r["RawData"]).ToArray();
                 Assert.Equal(new byte[] { 1, 2, 3 }, gps[0].Skip(5).Take(3));

@@ -66,5 +66,32 @@ namespace Norremex.Logger.Tests
             Assert.NotEqual(new LogFlightData(2).GetBytes().Count, new LogFlightData(5).GetBytes().Count);
             Global.Informations.DeviceID = 0;
         }
+
+        /// <summary>
+        /// A layout with a three-char text field, and the field after it when the order names it.
+        /// </summary>
+        private class Named : Structs
+        {
+            private char[] name = new char[3];
+            private ushort after;
+            public Named(params string[] order) : base(order) { }
+            public string Name { get { return new string(name); } }
+            public ushort After { get { return after; } }
+        }
+
+        [Fact]
+        public void CharArrayFieldTakesTwoBytesACharWhereverItsTextEnds()
+        {
+            byte[] shortText = { 0xA9, 0x03, 0, 0, 0, 0, 0x34, 0x12 };
+            Named named = new Named("name", "after");
+            Assert.True(named.Parse(shortText));
+            Assert.Equal("\u03A9\0\0", named.Name);
+            Assert.Equal(0x1234, named.After);
+            Assert.Equal(shortText, named.GetBytes());
+
+            Named last = new Named("name");
+            Assert.True(last.Parse(new byte[] { 0x41, 0, 0x42, 0, 0x43, 0 }));
+            Assert.Equal("ABC", last.Name);
+        }
     }
 }

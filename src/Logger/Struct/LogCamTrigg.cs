@@ -96,7 +96,7 @@ namespace Norremex.Logger.Struct
         }
         private static string[] FieldOrder = new string[]
         { 
-            "latitude", "longitude", "height", "psi", "theta", "phi", "seq", "gpsWeek", "gpsTOW", "altitude"
+            "latitude", "longitude", "height", "psi", "theta", "phi", "seq", "gpsWeek", "gpsTOW", "altitude", "laserHeight"
         };
 
         /// <summary>

@@ -154,13 +154,17 @@ namespace Norremex.Logger.Struct
                 }
                 else if (fieldType.Equals(typeof(char[])))
                 {
+                    // Two bytes a char. Filling stops after a 0 char, but the whole array's
+                    // bytes are consumed.
                     var value = (IList)field.GetValue(obj);
+                    int end = index + value.Count * 2;
                     for (int i = 0; i < value.Count; i++)
                     {
-                        value[i] = data[index];
+                        value[i] = BitConverter.ToChar(data, index);
                         index += 2;
-                        if (data[index] == 0) break;
+                        if ((char)value[i] == 0) break;
                     }
+                    index = end;
                     continue;
                 }
                 else if (fieldType.Equals(typeof(ushort[])))
@@ -215,8 +219,11 @@ namespace Norremex.Logger.Struct
                     Bytes.AddRange(BitConverter.GetBytes((short)field.GetValue(obj)));
                 else if (fieldType.Equals(typeof(byte)) || fieldType.Equals(typeof(sbyte)))
                     Bytes.Add(unchecked((byte)Convert.ToInt32(field.GetValue(obj))));
-                else if (fieldType.Equals(typeof(byte[])) || fieldType.Equals(typeof(char[])))
+                else if (fieldType.Equals(typeof(byte[])))
                     Bytes.AddRange((byte[])field.GetValue(obj));
+                else if (fieldType.Equals(typeof(char[])))
+                    foreach (char c in (char[])field.GetValue(obj))
+                        Bytes.AddRange(BitConverter.GetBytes(c));
                 else if (fieldType.Equals(typeof(ushort[])))
                     Bytes.AddRange(Converter.UshortArrayToByteArray((ushort[])field.GetValue(obj)));
                 else
