@@ -184,12 +184,11 @@ namespace Norremex.Logger.Pages
         {
             if (state == RunningInfo.StateCode.Finish)
             {
-                // Returning here skips Idx++, so an empty session ends the batch and the sessions
-                // after it are never started. A Failed state below also stops the chain.
+                // An empty session is reported and the batch goes on with the next one; it has
+                // no rows, so it writes no file. A Failed state below stops the chain.
                 if (logDownload.LogCount == 0)
                 {
                     Additional_Page.ShowMessage("Download complete", "Empty Log", "OK");
-                    return;
                 }
 
                 // Sessions download one at a time. The next one starts here, before this session's
@@ -216,8 +215,8 @@ namespace Norremex.Logger.Pages
                     // The file name is the chosen prefix plus the session's GPSTime, for example
                     // survey_<yyyyMMdd_HHmmss>.rt27. FileMode.Create overwrites an existing file,
                     // so two sessions with the same GPSTime second end up as one file.
-                    FileStream file = File.Open(folder + "\\" + preName + "_" + logDownload.LogInfoPowerOn.GPSTime.ToString("yyyyMMdd_HHmmss") + ".rt27", FileMode.Create, FileAccess.ReadWrite);
-                    BinaryWriter binaryWrite = new BinaryWriter(file);
+                    using FileStream file = File.Open(folder + "\\" + preName + "_" + logDownload.LogInfoPowerOn.GPSTime.ToString("yyyyMMdd_HHmmss") + ".rt27", FileMode.Create, FileAccess.ReadWrite);
+                    using BinaryWriter binaryWrite = new BinaryWriter(file);
                     foreach (DataRow row in rows)
                         binaryWrite.Write((byte[])row["RawData"]);
                     binaryWrite.Close();

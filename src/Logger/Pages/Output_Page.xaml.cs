@@ -16,6 +16,7 @@ using System.Xml.Serialization;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.Data;
+using System.Globalization;
 
 namespace Norremex.Logger.Pages
 {
@@ -74,8 +75,8 @@ namespace Norremex.Logger.Pages
                 LogDownload LD = Global.Informations.LogDownload;
 
                 string filename = dlg.FileName;
-                FileStream fs = File.Open(filename, FileMode.Create, FileAccess.ReadWrite);
-                BinaryWriter bw = new BinaryWriter(fs);
+                using FileStream fs = File.Open(filename, FileMode.Create, FileAccess.ReadWrite);
+                using BinaryWriter bw = new BinaryWriter(fs);
 
                 string tmpStr = "";
                 foreach (byte tmp in Global.Informations.LogInfo.GetBytes(LD.LogInfoPowerOn))
@@ -108,7 +109,7 @@ namespace Norremex.Logger.Pages
             {
                 string FileName = dlg.FileName;
 
-                StreamWriter sw = new StreamWriter(FileName);
+                using StreamWriter sw = new StreamWriter(FileName);
 
                 DataRow[] drArray = Global.Informations.LogDownload.LogTable.Select("LogType = " + (byte)LogType.CamTrigg);
                 for (int i = 0; i < drArray.Length; i++)
@@ -159,7 +160,7 @@ namespace Norremex.Logger.Pages
                 {
                     string FileName = dlg2.FileName;
 
-                    StreamWriter sw = new StreamWriter(FileName);
+                    using StreamWriter sw = new StreamWriter(FileName);
 
                     DataRow[] drArray = Global.Informations.LogDownload.LogTable.Select("LogType = " + (byte)LogType.CamTrigg);
                     // Rows are taken in the order the table returns them and matched by index to
@@ -171,20 +172,20 @@ namespace Norremex.Logger.Pages
                         // FilterIndex is 1-based and follows the order of entries in dlg2.Filter.
                         if (dlg2.FilterIndex == 1)
                         {
-                            sw.WriteLine(String.Format("{0},{1:N7},{2:N7},{3:N2}", fileNames[i], log.Latitude, log.Longitude, log.Altitude));
+                            sw.WriteLine(String.Format(CultureInfo.InvariantCulture, "{0},{1:F7},{2:F7},{3:F2}", fileNames[i], log.Latitude, log.Longitude, log.Altitude));
                         }
                         else if (dlg2.FilterIndex == 2)
                         {
                             // This format lists longitude before latitude. (Psi + 360) % 360 moves
                             // headings from -180..180 into 0..360, e.g. -30 becomes 330 and 45
                             // stays 45.
-                            sw.WriteLine(String.Format("{0}\t{1:N8}\t{2:N8}\t{3:N3}\t{4:N2}\t{5:N2}\t{6:N2}", fileNames[i], log.Longitude, log.Latitude, log.Altitude, (log.Psi + 360) % 360, log.Theta, log.Phi));
+                            sw.WriteLine(String.Format(CultureInfo.InvariantCulture, "{0}\t{1:F8}\t{2:F8}\t{3:F3}\t{4:F2}\t{5:F2}\t{6:F2}", fileNames[i], log.Longitude, log.Latitude, log.Altitude, (log.Psi + 360) % 360, log.Theta, log.Phi));
                         }
                         else if (dlg2.FilterIndex == 3)
                         {
                             // This format's order is latitude, longitude, altitude, Phi, Theta,
                             // then the normalized Psi.
-                            sw.WriteLine(String.Format("{0}, {1:N8}, {2:N8}, {3:N3}, {4:N2}, {5:N2}, {6:N2}", fileNames[i], log.Latitude, log.Longitude, log.Altitude, log.Phi, log.Theta, (log.Psi + 360) % 360));
+                            sw.WriteLine(String.Format(CultureInfo.InvariantCulture, "{0}, {1:F8}, {2:F8}, {3:F3}, {4:F2}, {5:F2}, {6:F2}", fileNames[i], log.Latitude, log.Longitude, log.Altitude, log.Phi, log.Theta, (log.Psi + 360) % 360));
                         }
                     }
 
@@ -262,14 +263,15 @@ namespace Norremex.Logger.Pages
                 }
 
                 DataRow[] drArray = Global.Informations.LogDownload.LogTable.Select("LogType = " + (byte)LogType.CamTrigg);
+                bool saved = true;
                 for (int i = 0; i < drArray.Length; i++)
                 {
                     LogCamTrigg log = (LogCamTrigg)(drArray[i]["Data"]);
 
-                    WriteCoordinatesToImage(rootFolder, fileNames[i], log.Latitude, log.Longitude, log.Altitude);
+                    saved &= WriteCoordinatesToImage(rootFolder, fileNames[i], log.Latitude, log.Longitude, log.Altitude);
                 }
 
-                Additional_Page.ShowMessage("Saved!", "", "OK");
+                Additional_Page.ShowMessage(saved ? "Saved!" : "Some photos could not be geotagged.", "", "OK");
             }
         }
 
@@ -436,8 +438,8 @@ namespace Norremex.Logger.Pages
             if (dlg.ShowDialog() == true)
             {
                 string filename = dlg.FileName;
-                FileStream fs = File.Open(filename, FileMode.Create, FileAccess.ReadWrite);
-                BinaryWriter bw = new BinaryWriter(fs);
+                using FileStream fs = File.Open(filename, FileMode.Create, FileAccess.ReadWrite);
+                using BinaryWriter bw = new BinaryWriter(fs);
 
                 // Only GPS raw rows are written, back to back, with no header.
                 DataRow[] drArray = Global.Informations.LogDownload.LogTable.Select("LogType = " + (byte)LogType.GPSRawData);
@@ -459,7 +461,7 @@ namespace Norremex.Logger.Pages
             {
                 string FileName = dlg.FileName;
 
-                StreamWriter sw = new StreamWriter(FileName);
+                using StreamWriter sw = new StreamWriter(FileName);
 
                 string tmpLog;
 
@@ -528,7 +530,7 @@ namespace Norremex.Logger.Pages
                 }
 
                 // Although the extension is .ipgm, the content is XML text in UTF-8.
-                StreamWriter sw = new StreamWriter(FileName, false, Encoding.UTF8);
+                using StreamWriter sw = new StreamWriter(FileName, false, Encoding.UTF8);
                 XmlSerializer s = new XmlSerializer(Logs.GetType());
                 s.Serialize(sw, Logs);
                 sw.Close();
