@@ -106,7 +106,7 @@ namespace Norremex.Logger.Struct
         public LogCamTrigg()
             : base(FieldOrder)
         {
-            h = FieldOrder;
+            base.FieldOrder = FieldOrder;
         }
 
         /// <summary>

@@ -823,8 +823,9 @@ namespace Norremex.Logger.Struct
             public LogFlightData(byte version) : base(FieldOrder[Global.Informations.DeviceID][version])
             {
                 this.version = version;
-                // Runs after the base constructor. It picks a layout only if h is still null.
-                if (h == null)
+                // Runs after the base constructor. It picks a layout only if base.FieldOrder is
+                // still null.
+                if (base.FieldOrder == null)
                 {
                     // Walks down from the requested version to the nearest defined layout. Slot 0
                     // is never null, so the loop always assigns something before i goes below
@@ -833,7 +834,7 @@ namespace Norremex.Logger.Struct
                     {
                         if (FieldOrder[Global.Informations.DeviceID][i] != null)
                         {
-                            h = FieldOrder[Global.Informations.DeviceID][i];
+                            base.FieldOrder = FieldOrder[Global.Informations.DeviceID][i];
                             break;
                         }
                     }
@@ -841,7 +842,8 @@ namespace Norremex.Logger.Struct
             }
 
             /// <summary>
-            /// Chains to the version constructor first, so h is settled before Parse runs.
+            /// Chains to the version constructor first, so base.FieldOrder is settled before Parse
+            /// runs.
             /// </summary>
             public LogFlightData(byte version, byte[] data) : this(version)
             {

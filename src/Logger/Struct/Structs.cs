@@ -22,15 +22,6 @@ namespace Norremex.Logger.Struct
 
         protected string[] FieldOrder;
 
-        /// <summary>
-        /// The layout Parse, Test and GetBytes work through: the FieldOrder in use.
-        /// </summary>
-        protected string[] h
-        {
-            get { return FieldOrder; }
-            set { FieldOrder = value; }
-        }
-
         #endregion
 
         #endregion
@@ -130,7 +121,7 @@ namespace Norremex.Logger.Struct
                 }
                 else if (fieldType.Equals(typeof(byte)))
                 {
-                    field.SetValue(obj, (byte)data[index]);
+                    field.SetValue(obj, data[index]);
                     index++;
                     continue;
                 }
@@ -147,7 +138,7 @@ namespace Norremex.Logger.Struct
                     var value = (IList)field.GetValue(obj);
                     for (int i = 0; i < value.Count; i++)
                     {
-                        value[i] = (byte)data[index];
+                        value[i] = data[index];
                         index++;
                     }
                     continue;
