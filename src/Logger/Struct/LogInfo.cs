@@ -263,48 +263,48 @@ namespace Norremex.Logger.Struct
         /// </summary>
         public List<byte> GetBytes(LogInfoPowerOn logInfoPowerOn)
         {
-            List<byte> b = new List<byte>();
-            List<byte> h;
+            List<byte> bytes = new List<byte>();
+            List<byte> payload;
             // LogInfoPowerOn
-            h = logInfoPowerOn.GetBytes();
+            payload = logInfoPowerOn.GetBytes();
 
-            h.AddRange(BitConverter.GetBytes(LinearDistance(logInfoPowerOn.BlockIndex, logInfoPowerOn.EndBlockIndex)));
+            payload.AddRange(BitConverter.GetBytes(LinearDistance(logInfoPowerOn.BlockIndex, logInfoPowerOn.EndBlockIndex)));
 
-            List<byte> p = new List<byte>();
-            p.Add(Header);
-            p.Add(0xc0);
-            p.Add(logInfoPowerOn.Version);
-            p.AddRange(BitConverter.GetBytes((ushort)h.Count));
-            p.AddRange(h);
-            p.Add(CheckSum);
+            List<byte> record = new List<byte>();
+            record.Add(Header);
+            record.Add(0xc0);
+            record.Add(logInfoPowerOn.Version);
+            record.AddRange(BitConverter.GetBytes((ushort)payload.Count));
+            record.AddRange(payload);
+            record.Add(CheckSum);
             // The 0x21 placeholder is XORed in, so the stored byte makes the record XOR to 0x21:
             // if the other bytes XOR to 0x10, 0x31 is stored.
-            p[p.Count - 1] = calChecksum(p, 0, p.Count);
-            b.AddRange(p);
+            record[record.Count - 1] = calChecksum(record, 0, record.Count);
+            bytes.AddRange(record);
 
             // LogInfoFlight
-            foreach (Struct.LogInfoFlight logFitem in logInfoPowerOn.LstLogInfoFlight)
+            foreach (Struct.LogInfoFlight logInfoFlight in logInfoPowerOn.LstLogInfoFlight)
             {
-                h = logFitem.LogInfoFlightUnlock.GetBytes();
+                payload = logInfoFlight.LogInfoFlightUnlock.GetBytes();
 
                 // Offsets from the power-on block, 0 for the same address, wrapping as in
                 // LinearDistance.
-                h.AddRange(BitConverter.GetBytes(LinearDistance(logInfoPowerOn.BlockIndex, logFitem.LogInfoFlightUnlock.BlockIndex) - 1));
+                payload.AddRange(BitConverter.GetBytes(LinearDistance(logInfoPowerOn.BlockIndex, logInfoFlight.LogInfoFlightUnlock.BlockIndex) - 1));
 
-                h.AddRange(BitConverter.GetBytes(LinearDistance(logInfoPowerOn.BlockIndex, logFitem.LogInfoFlightLock.BlockIndex) - 1));
+                payload.AddRange(BitConverter.GetBytes(LinearDistance(logInfoPowerOn.BlockIndex, logInfoFlight.LogInfoFlightLock.BlockIndex) - 1));
 
-                // b already holds a copy, so p can be reused.
-                p.Clear();
-                p.Add(Header);
-                p.Add(0xc1);
-                p.Add(logInfoPowerOn.Version);
-                p.AddRange(BitConverter.GetBytes((ushort)h.Count));
-                p.AddRange(h);
-                p.Add(CheckSum);
-                p[p.Count - 1] = calChecksum(p, 0, p.Count);
-                b.AddRange(p);
+                // bytes already holds a copy, so record can be reused.
+                record.Clear();
+                record.Add(Header);
+                record.Add(0xc1);
+                record.Add(logInfoPowerOn.Version);
+                record.AddRange(BitConverter.GetBytes((ushort)payload.Count));
+                record.AddRange(payload);
+                record.Add(CheckSum);
+                record[record.Count - 1] = calChecksum(record, 0, record.Count);
+                bytes.AddRange(record);
             }
-            return b;
+            return bytes;
         }
         public override string ToString()
         {
