@@ -196,7 +196,7 @@ namespace Norremex.Logger.Pages
             }
 
             // 返回主頁面
-            Global.Config.Main_PageNo = Pages.PageNo.PageNull;
+            Global.Config.Main_PageNo = Pages.PageNo.PageConnect;
             Global.Informations.Clear();
            
 

@@ -48,7 +48,7 @@ namespace Norremex.Logger.Pages
 
         private void btnDisconnect_Click(object sender, RoutedEventArgs e)
         {
-            Global.Config.Main_PageNo = 0;
+            Global.Config.Main_PageNo = Pages.PageNo.PageConnect;
         }
         
         private void Items_CurrentChanged(object sender, EventArgs e)
@@ -206,10 +206,10 @@ namespace Norremex.Logger.Pages
                     new Thread(BatchLogDownload[Idx].DownloadLog).Start();
                 }
 
-                // Only rows whose LogType is 35 go into the file. Their RawData blocks are written
+                // Only GPS raw data rows go into the file. Their RawData blocks are written
                 // back to back in table order, with no separator or header. A session with no such
                 // rows produces no file.
-                DataRow[] rows = logDownload.LogTable.Select("LogType = " + (byte)35);
+                DataRow[] rows = logDownload.LogTable.Select("LogType = " + (byte)LogType.GPSRawData);
                 if (rows.Length > 0)
                 {
                     // The file name is the chosen prefix plus the session's GPSTime, for example

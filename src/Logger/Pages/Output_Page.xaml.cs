@@ -62,7 +62,7 @@ namespace Norremex.Logger.Pages
 
         private void btnPageBack_Click(object sender, RoutedEventArgs e)
         {
-            Global.Config.Main_PageNo = 1;
+            Global.Config.Main_PageNo = Pages.PageNo.PageLog;
         }
 
         private void btnSaveRawData_Click(object sender, RoutedEventArgs e)

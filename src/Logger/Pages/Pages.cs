@@ -10,7 +10,6 @@ namespace Norremex.Logger.Pages
             /// <summary>
             /// No device: the connect page.
             /// </summary>
-            public const byte PageNull = 0;
             public const byte PageConnect = 0;
             /// <summary>
             /// The session list of the download page.
