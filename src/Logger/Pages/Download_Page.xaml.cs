@@ -29,16 +29,16 @@ namespace Norremex.Logger.Pages
         {
             this.InitializeComponent();
 
-            lbLogInfo.SizeChanged += new SizeChangedEventHandler(lstPacketInfo_SizeChanged);
+            lbLogInfo.SizeChanged += new SizeChangedEventHandler(lbLogInfo_SizeChanged);
             lbLogInfo.Items.CurrentChanged += Items_CurrentChanged;
 
             Global.setBinding(txtSerialDevice, TextBlock.TextProperty, Global.Informations, "SelectedSerialDevice.Describe", BindingMode.OneWay);
             Global.setBinding(lstAutoConnect, Selector.SelectedValueProperty, Global.Informations, "AutoConnect", BindingMode.TwoWay, new EqualConverter(true, 1d, 0d));
 
-            Binding bindPacketState = new Binding("SelectedIndex");         // 每選幾個才啟動download
-            bindPacketState.ElementName = "lbLogInfo";
-            bindPacketState.Converter = new EqualConverter(-1, false, true);
-            btnDownload.SetBinding(UIElement.IsEnabledProperty, bindPacketState);
+            Binding bindSelectedIndex = new Binding("SelectedIndex");       // 每選幾個才啟動download
+            bindSelectedIndex.ElementName = "lbLogInfo";
+            bindSelectedIndex.Converter = new EqualConverter(-1, false, true);
+            btnDownload.SetBinding(UIElement.IsEnabledProperty, bindSelectedIndex);
         }
 
         private void Page_Loaded(object sender, RoutedEventArgs e)
@@ -64,9 +64,9 @@ namespace Norremex.Logger.Pages
             }
         }
 
-        private void lstPacketInfo_SizeChanged(object sender, SizeChangedEventArgs e)
+        private void lbLogInfo_SizeChanged(object sender, SizeChangedEventArgs e)
         {
-            Log.ToConsole(LogMsgType.Outgoing, "lstPacketInfo_SizeChanged  lstPacketInfo_SizeChanged  lstPacketInfo_SizeChanged  lstPacketInfo_SizeChanged");
+            Log.ToConsole(LogMsgType.Outgoing, "lbLogInfo_SizeChanged  lbLogInfo_SizeChanged  lbLogInfo_SizeChanged  lbLogInfo_SizeChanged");
 
             if (!lbLogInfo.Items.IsEmpty)
             {

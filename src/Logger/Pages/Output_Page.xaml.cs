@@ -53,7 +53,7 @@ namespace Norremex.Logger.Pages
             btnSaveLogCamTriggWithPhoto.IsEnabled = LD.CamTriggCount > 0;
             btnSaveLogCamTriggToEXIF.IsEnabled = LD.CamTriggCount > 0;
 
-            btnSaveGPSRowData.IsEnabled = LD.GPSRawDataCount > 0;
+            btnSaveGPSRawData.IsEnabled = LD.GPSRawDataCount > 0;
 
             // Flight data export also needs FlightDataVersion 1 or higher.
             btnSaveLogFlightData.IsEnabled = LD.FlightDataCount > 0 && LD.FlightDataVersion >= 1;
@@ -345,11 +345,11 @@ namespace Norremex.Logger.Pages
 
                         img.SetPropertyItem(propertyItems[0]);
 
-                        // Output goes to a subfolder with a "_geotag" suffix, so the selected
-                        // photos are never overwritten.
-                        string rootFolder2 = rootFolder + Path.DirectorySeparatorChar + "geotagged";
-                        Directory.CreateDirectory(rootFolder2);
-                        string geotagFile = rootFolder2 + Path.DirectorySeparatorChar + Path.GetFileNameWithoutExtension(Filename) + "_geotag" + Path.GetExtension(Filename);
+                        // Output goes to a "geotagged" subfolder, each name with a "_geotag"
+                        // suffix, so the selected photos are never overwritten.
+                        string geotagFolder = rootFolder + Path.DirectorySeparatorChar + "geotagged";
+                        Directory.CreateDirectory(geotagFolder);
+                        string geotagFile = geotagFolder + Path.DirectorySeparatorChar + Path.GetFileNameWithoutExtension(Filename) + "_geotag" + Path.GetExtension(Filename);
                         Log.ToConsole(LogMsgType.Error, geotagFile);
 
                         // Any earlier geotagged copy is replaced.
@@ -431,7 +431,7 @@ namespace Norremex.Logger.Pages
             return null;
         }
 
-        private void btnSaveGPSRowData_Click(object sender, RoutedEventArgs e)
+        private void btnSaveGPSRawData_Click(object sender, RoutedEventArgs e)
         {
             SaveFileDialog dlg = new SaveFileDialog(); // 파일 저장 대화 상자 실행
             dlg.Filter = "rt27 File|*.rt27";
