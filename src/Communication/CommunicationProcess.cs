@@ -71,7 +71,7 @@ namespace Norremex.Communication
             // Stored as {data[3], data[2], 16-bit value of bytes 0..1}. On a little-endian host,
             // reply {0x05,0x00,0x02,0x01} gives {1, 2, 5}, which ToVersionConverter shows as
             // "1.2.5" when n is 3.
-            Global.Informations.FwVersion = new int[] { data[3], data[2], (Int16)BitConverter.ToInt16(data, 0) };
+            Global.Informations.FwVersion = new int[] { data[3], data[2], BitConverter.ToInt16(data, 0) };
             return true;
         }
 
@@ -343,7 +343,7 @@ namespace Norremex.Communication
         {
 
             // The voltage goes out as a single float, encoded by Converter.FloatArrayToByteArray.
-            byte[] tdata = Converter.FloatArrayToByteArray(new float[] {(float)voltage});
+            byte[] tdata = Converter.FloatArrayToByteArray(new float[] { voltage });
             byte[] data = comm.CMD(Command.VoltageCalibrate, tdata);
             if (data == null || data.Length != 1)
             {
@@ -415,14 +415,10 @@ namespace Norremex.Communication
             BitConverter.GetBytes(EndAddr).CopyTo(data, 4);
             // Console logging is switched off only while this one transfer runs.
             Log.LogState = false;
-            byte[] d = comm.CMD(Command.GetLogData, data);
+            byte[] logData = comm.CMD(Command.GetLogData, data);
             Log.LogState = true;
 
-            if (d == null)
-            {
-                return null;
-            }
-            return d;
+            return logData;
         }
 
         public bool? AskLogAddrRange()

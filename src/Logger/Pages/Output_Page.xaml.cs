@@ -329,9 +329,9 @@ namespace Norremex.Logger.Pages
                         propertyItems[0].Len = 2;
                         propertyItems[0].Type = 2;
                         if (dLat < 0)
-                            propertyItems[0].Value = new byte[] { (byte)83, 0 };
+                            propertyItems[0].Value = new byte[] { (byte)'S', 0 };
                         else
-                            propertyItems[0].Value = new byte[] { (byte)78, 0 };
+                            propertyItems[0].Value = new byte[] { (byte)'N', 0 };
 
                         img.SetPropertyItem(propertyItems[0]);
 
@@ -339,9 +339,9 @@ namespace Norremex.Logger.Pages
                         propertyItems[0].Len = 2;
                         propertyItems[0].Type = 2;
                         if (dLong < 0)
-                            propertyItems[0].Value = new byte[] { (byte)87, 0 };
+                            propertyItems[0].Value = new byte[] { (byte)'W', 0 };
                         else
-                            propertyItems[0].Value = new byte[] { (byte)69, 0 };
+                            propertyItems[0].Value = new byte[] { (byte)'E', 0 };
 
                         img.SetPropertyItem(propertyItems[0]);
 
@@ -395,7 +395,7 @@ namespace Norremex.Logger.Pages
             double seconds = (((coord - degrees) * 60) - minutes) * 60; //use the decimal portion of minutes and convert to seconds - max of 60 seconds
 
             //now copy into result array
-            byte[] temp = new byte[4];
+            byte[] temp;
             // BitConverter writes in the machine's byte order, and every field here is written the
             // same way.
             temp = BitConverter.GetBytes(degrees);

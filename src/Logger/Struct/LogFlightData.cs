@@ -887,7 +887,7 @@ namespace Norremex.Logger.Struct
                 + ExternalHeight + " " + ExternalHeightFreq + " " + SensorError + " "
                 + GyroX2 + " " + GyroY2 + " " + GyroZ2 + " " + BaroAltitude + " " + GPSAltitude + " "
                 + RPM + " " + RcvFreq + " "
-                + (int)LaserStrength + " " + LaserStrengthFreq + " "
+                + LaserStrength + " " + LaserStrengthFreq + " "
                 + Temperature + " " + Airspeed + " ";
 
             return str;

@@ -269,46 +269,46 @@ namespace Norremex.Logger.Struct
         /// gpsInfoBits packs SatNum in bits 0 to 4 (0 to 31), GPSReady in bit 5 and GPSUnReadyCase
         /// in bits 6 and 7. For example, 0x6B gives SatNum 11, GPSReady 1 and GPSUnReadyCase 1.
         /// </summary>
-        public byte SatNum { get { return (byte)((int)gpsInfoBits & 0x1F); } }
-        public byte GPSReady { get { return (byte)(((int)gpsInfoBits & 0x20) >> 5); } }
-        public byte GPSUnReadyCase { get { return (byte)(((int)gpsInfoBits & 0xC0) >> 6); } }
+        public byte SatNum { get { return (byte)(gpsInfoBits & 0x1F); } }
+        public byte GPSReady { get { return (byte)((gpsInfoBits & 0x20) >> 5); } }
+        public byte GPSUnReadyCase { get { return (byte)((gpsInfoBits & 0xC0) >> 6); } }
         /// <summary>
         /// flightModeBits1 packs ControlMode in bits 0 and 1, SmartMode in bits 2 and 3, then one
         /// flag each for Armed, FailSafe, LowPower and PositionFlag in bits 4 to 7.
         /// </summary>
-        public byte ControlMode { get { return (byte)((int)flightModeBits1 & 0x03); } }
-        public byte SmartMode { get { return (byte)(((int)flightModeBits1 & 0x0C) >> 2); } }
-        public byte Armed { get { return (byte)(((int)flightModeBits1 & 0x10) >> 4); } }
-        public byte FailSafe { get { return (byte)(((int)flightModeBits1 & 0x20) >> 5); } }
-        public byte LowPower { get { return (byte)(((int)flightModeBits1 & 0x40) >> 6); } }
-        public byte PositionFlag { get { return (byte)(((int)flightModeBits1 & 0x80) >> 7); } }
+        public byte ControlMode { get { return (byte)(flightModeBits1 & 0x03); } }
+        public byte SmartMode { get { return (byte)((flightModeBits1 & 0x0C) >> 2); } }
+        public byte Armed { get { return (byte)((flightModeBits1 & 0x10) >> 4); } }
+        public byte FailSafe { get { return (byte)((flightModeBits1 & 0x20) >> 5); } }
+        public byte LowPower { get { return (byte)((flightModeBits1 & 0x40) >> 6); } }
+        public byte PositionFlag { get { return (byte)((flightModeBits1 & 0x80) >> 7); } }
 
         /// <summary>
         /// flightModeBits2 holds one-bit flags in bits 0, 1, 2, 6 and 7, with a three-bit
         /// DisarmCase (0 to 7) in bits 3 to 5.
         /// </summary>
-        public byte ReturnHome { get { return (byte)((int)flightModeBits2 & 0x01); } }
+        public byte ReturnHome { get { return (byte)(flightModeBits2 & 0x01); } }
 
 
 
-        public byte ForceGPSMode { get { return (byte)(((int)flightModeBits2 & 0x02) >> 1); } }
-        public byte AutoLand { get { return (byte)(((int)flightModeBits2 & 0x04) >> 2); } }
-        public byte DisarmCase { get { return (byte)(((int)flightModeBits2 & 0x38) >> 3); } }
-        public byte HeightFlag { get { return (byte)(((int)flightModeBits2 & 0x40) >> 6); } }
-        public byte TakeOff { get { return (byte)(((int)flightModeBits2 & 0x80) >> 7); } }
+        public byte ForceGPSMode { get { return (byte)((flightModeBits2 & 0x02) >> 1); } }
+        public byte AutoLand { get { return (byte)((flightModeBits2 & 0x04) >> 2); } }
+        public byte DisarmCase { get { return (byte)((flightModeBits2 & 0x38) >> 3); } }
+        public byte HeightFlag { get { return (byte)((flightModeBits2 & 0x40) >> 6); } }
+        public byte TakeOff { get { return (byte)((flightModeBits2 & 0x80) >> 7); } }
         /// <summary>
         /// flightModeBits3 splits into two four-bit counters (0 to 15). A count above 15 cannot be
         /// shown.
         /// </summary>
-        public byte FailSafeCnt { get { return (byte)((int)flightModeBits3 & 0xF); } }
-        public byte OverLoopTimeCnt { get { return (byte)(((int)flightModeBits3 & 0xF0) >> 4); } }
+        public byte FailSafeCnt { get { return (byte)(flightModeBits3 & 0xF); } }
+        public byte OverLoopTimeCnt { get { return (byte)((flightModeBits3 & 0xF0) >> 4); } }
         /// <summary>
         /// flightModeBits4 holds HeightSource in bits 0 to 3, GPSFixState in bits 4 to 6 (0 to 7)
         /// and LaserAvailable in bit 7.
         /// </summary>
-        public byte HeightSource { get { return (byte)((int)flightModeBits4 & 0xF); } }
-        public byte GPSFixState { get { return (byte)(((int)flightModeBits4 & 0x70) >> 4); } }
-        public byte LaserAvailable { get { return (byte)(((int)flightModeBits4 & 0x80) >> 7); } }
+        public byte HeightSource { get { return (byte)(flightModeBits4 & 0xF); } }
+        public byte GPSFixState { get { return (byte)((flightModeBits4 & 0x70) >> 4); } }
+        public byte LaserAvailable { get { return (byte)((flightModeBits4 & 0x80) >> 7); } }
         public short GyroX { get { return gyroX; } }
         public short GyroY { get { return gyroY; } }
         public short GyroZ { get { return gyroZ; } }
@@ -384,8 +384,8 @@ namespace Norremex.Logger.Struct
         /// <summary>
         /// cruiseInfoBits splits the same way: low nibble CruiseState, high nibble CruiseCmdState.
         /// </summary>
-        public byte CruiseState { get { return (byte)((int)cruiseInfoBits & 0xF); } }
-        public byte CruiseCmdState {get { return (byte)(((int)cruiseInfoBits & 0xF0) >> 4); }}
+        public byte CruiseState { get { return (byte)(cruiseInfoBits & 0xF); } }
+        public byte CruiseCmdState {get { return (byte)((cruiseInfoBits & 0xF0) >> 4); }}
         public int WaypointLatitude { get { return waypointLatitude; } }
         public int WaypointLongitude { get { return waypointLongitude; } }
         public short WaypointHeight { get { return waypointHeight; } }
@@ -423,10 +423,10 @@ namespace Norremex.Logger.Struct
         /// The low nibble of gpsFreq is the module rate and the high nibble the received rate, each
         /// 0 to 15. For example, 0xA5 gives 5 and 10.
         /// </summary>
-        public byte GPSModuleFreq { get { return (byte)((int)gpsFreq & 0xF); } }
-        public byte GPSReceivedFreq { get { return (byte)(((int)gpsFreq & 0xF0) >> 4); } }
-        public byte HMC5883L_Freq { get { return (byte)(hmc5883L_Freq); } }
-        public byte GPSUART_PacketError { get { return (byte)(gpsUART_PacketError); } }
+        public byte GPSModuleFreq { get { return (byte)(gpsFreq & 0xF); } }
+        public byte GPSReceivedFreq { get { return (byte)((gpsFreq & 0xF0) >> 4); } }
+        public byte HMC5883L_Freq { get { return hmc5883L_Freq; } }
+        public byte GPSUART_PacketError { get { return gpsUART_PacketError; } }
         public byte TakeOffInfo { get { return takeOffInfo; } }
         public uint RPM { get { return rpm; } }
         public byte RcvFreq { get { return rcvFreq; } }
@@ -447,26 +447,25 @@ namespace Norremex.Logger.Struct
 
         public short VelZ_I_effort { get { return velZ_I_effort; } }
 
-        public byte LaserStrength { get { return (byte)(laserStrength); } }
-        public byte LaserStrengthFreq { get { return (byte)(laserStrengthFreq); } }
+        public byte LaserStrength { get { return laserStrength; } }
+        public byte LaserStrengthFreq { get { return laserStrengthFreq; } }
         /// <summary>
         /// The low 14 bits hold the distance (0 to 16383), and bits 14 and 15 are two separate
         /// flags. For example, 0xC064 gives distance 100, AvoidanceLevel1 1 and AvoidanceLevel2 1.
         /// </summary>
         public ushort AvoidanceDistance { get { return (ushort)(avoidanceDistance & 0x3FFF); } }
-        public byte AvoidanceLevel1 { get { return (byte)(((int)avoidanceDistance & 0x4000) >> 14); } }
-        public byte AvoidanceLevel2 { get { return (byte)(((int)avoidanceDistance & 0x8000) >> 15); } }
-        public byte AvoidanceFreq { get { return (byte)(avoidanceFreq); } }
+        public byte AvoidanceLevel1 { get { return (byte)((avoidanceDistance & 0x4000) >> 14); } }
+        public byte AvoidanceLevel2 { get { return (byte)((avoidanceDistance & 0x8000) >> 15); } }
+        public byte AvoidanceFreq { get { return avoidanceFreq; } }
         /// <summary>
         /// Masking to the low 14 bits drops the sign bit, so the result is never negative. For
         /// example, raw -1 (0xFFFF) gives 16383, with AvoidanceValid 3.
         /// </summary>
         public short AvoidanceAngle { get { return (short)(avoidanceAngle & 0x3FFF); } }
         /// <summary>
-        /// The top two bits are read as a 0 to 3 code. The int cast keeps the shift from being
-        /// confused by the short's sign.
+        /// The top two bits are read as a 0 to 3 code.
         /// </summary>
-        public byte AvoidanceValid  { get { return (byte)(((int)avoidanceAngle & 0xC000) >> 14); } }
+        public byte AvoidanceValid  { get { return (byte)((avoidanceAngle & 0xC000) >> 14); } }
         public short Temperature { get { return temperature; } }
         public short Airspeed { get { return airspeed; } }
         public byte PD_API_LogMagFreq_Times { get { return pd_API_LogMagFreq_Times; } }
@@ -539,15 +538,11 @@ namespace Norremex.Logger.Struct
             get
             {
 
-                string writeData =string.Empty;
-
                 // The first eight command columns (Cmd_Aileron to Cmd_MoveSpeed) hold Cmd_CH1 to
                 // Cmd_CH8 in that order. VelX_sensor/VelY_sensor hold Sensor_VelX/Sensor_VelY, S1
                 // to S8 hold Servo_S1 to Servo_S8, and ReceiverFreq holds RcvFreq. Reference,
                 // control, waypoint and I-effort values have no column.
-                writeData = "Psi Theta Phi Longitude Latitude Altitude Speed VelZ Voltage Voltage2 Voltage3 Current SystemVoltage SystemTemperature SatNum GPSReady ControlMode SmartMode Armed FailSafe LowPower ReturnHome FailSafeCnt GPSFixState GyroX GyroY GyroZ AccelX AccelY AccelZ MagnetX MagnetY MagnetZ MS5607_P Cmd_Aileron Cmd_Elevator Cmd_Pitch Cmd_Rudder Cmd_FlightMode Cmd_RTL Cmd_ACM Cmd_MoveSpeed Cmd_CameraTrigger Cmd_PesticideTrigger Cmd_Servo6 Cmd_Servo7 Cmd_Servo8 VelX_sensor VelY_sensor S1 S2 S3 S4 S5 S6 S7 S8 GPSTOW CruiseCmdState ExternalHeight ExternalHeightFreq SensorError GyroX2 GyroY2 GyroZ2 BaroAltitude GPSAltitude RPM ReceiverFreq LaserStrength LaserStrengthFreq Temperature Airspeed PD_API_LogMagFreq_Times PD_API_LogMagFreq PD_API_LogGndSpeedFreq_Times PD_API_LogGndSpeedFreq PD_API_LogRC_Times PD_API_LogRCFreq PD_API_LogAttitudeFreq_Times PD_API_LogAttitudeFreq PD_API_LogFlightInfoFreq_Times PD_API_LogFlightInfoFreq PD_API_LogModeChange_Times PD_API_LogMode PD_API_LogSpeedLimitXY_Times PD_API_LogSpeedLimitXY PD_API_LogSpeedLimitZ_Times PD_API_LogSpeedLimit_Z PD_API_LogRefOffset_Times PD_API_LogRefOffset_N PD_API_LogRefOffset_E PD_API_LogRefOffset_D PD_API_LogmmWave_distance1 PD_API_LogmmWave_distance2 ";
-                
-                return writeData;
+                return "Psi Theta Phi Longitude Latitude Altitude Speed VelZ Voltage Voltage2 Voltage3 Current SystemVoltage SystemTemperature SatNum GPSReady ControlMode SmartMode Armed FailSafe LowPower ReturnHome FailSafeCnt GPSFixState GyroX GyroY GyroZ AccelX AccelY AccelZ MagnetX MagnetY MagnetZ MS5607_P Cmd_Aileron Cmd_Elevator Cmd_Pitch Cmd_Rudder Cmd_FlightMode Cmd_RTL Cmd_ACM Cmd_MoveSpeed Cmd_CameraTrigger Cmd_PesticideTrigger Cmd_Servo6 Cmd_Servo7 Cmd_Servo8 VelX_sensor VelY_sensor S1 S2 S3 S4 S5 S6 S7 S8 GPSTOW CruiseCmdState ExternalHeight ExternalHeightFreq SensorError GyroX2 GyroY2 GyroZ2 BaroAltitude GPSAltitude RPM ReceiverFreq LaserStrength LaserStrengthFreq Temperature Airspeed PD_API_LogMagFreq_Times PD_API_LogMagFreq PD_API_LogGndSpeedFreq_Times PD_API_LogGndSpeedFreq PD_API_LogRC_Times PD_API_LogRCFreq PD_API_LogAttitudeFreq_Times PD_API_LogAttitudeFreq PD_API_LogFlightInfoFreq_Times PD_API_LogFlightInfoFreq PD_API_LogModeChange_Times PD_API_LogMode PD_API_LogSpeedLimitXY_Times PD_API_LogSpeedLimitXY PD_API_LogSpeedLimitZ_Times PD_API_LogSpeedLimit_Z PD_API_LogRefOffset_Times PD_API_LogRefOffset_N PD_API_LogRefOffset_E PD_API_LogRefOffset_D PD_API_LogmmWave_distance1 PD_API_LogmmWave_distance2 ";
             }
         }
         /// <summary>
@@ -558,9 +553,7 @@ namespace Norremex.Logger.Struct
         /// </summary>
         public string LogDataForUser()
         {
-            string writeData;
-
-            writeData =
+            return
             Psi+" "+
             Theta+" "+
             Phi + " " +
@@ -656,7 +649,6 @@ namespace Norremex.Logger.Struct
             PD_API_LogRefOffset_D + " " +
             PD_API_LogmmWave_distance1 + " " +
             PD_API_LogmmWave_distance2 + " ";
-            return writeData;
         }
 
         #endregion

@@ -59,8 +59,7 @@ namespace Norremex.Logger.Struct
         /// </summary>
         public override string ToString()
         {
-            String str =  GetType().Name + '@';
-            return str;
+            return GetType().Name + '@';
         }
     }
 }
