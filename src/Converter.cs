@@ -36,7 +36,7 @@ namespace Norremex
         /// GPS week and time of week in milliseconds to a UTC time, with no leap-second
         /// correction.
         /// </summary>
-        public static DateTime GpsTimeToDataTime(short week, uint tow)
+        public static DateTime GpsTimeToDateTime(short week, uint tow)
         {
             return GpsEpoch.AddDays(week * 7.0).AddMilliseconds(tow);
         }

@@ -91,7 +91,7 @@ namespace Norremex.Logger.Struct
         {
             get
             {
-                return Converter.GpsTimeToDataTime(gpsWeek, gpsTOW).ToLocalTime();
+                return Converter.GpsTimeToDateTime(gpsWeek, gpsTOW).ToLocalTime();
             }
         }
         private static string[] FieldOrder = new string[]

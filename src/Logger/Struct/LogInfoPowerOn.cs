@@ -63,7 +63,7 @@ namespace Norremex.Logger.Struct
         /// </summary>
         public DateTime GPSTime
         {
-            get { return Converter.GpsTimeToDataTime(gpsWeek, gpsTOW).ToLocalTime(); }
+            get { return Converter.GpsTimeToDateTime(gpsWeek, gpsTOW).ToLocalTime(); }
         }
 
         public int FlightCount
